@@ -12,5 +12,16 @@ namespace HPNetworkCheck.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api.ipify.org")]
+        public string WanIPUrl
+        {
+            get
+            {
+                return ((string)(this["WanIPUrl"]));
+            }
+        }
     }
 }
