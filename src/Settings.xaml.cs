@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Navigation;
 using IXVEVO.SupportFramework.HPSFCustomResource;
@@ -107,6 +108,13 @@ namespace HPNetworkCheck
 
         private void loadGeneralSettings()
         {
+            lblGeneric.Content = HCSettings.getResourceTranslation("Settings_Generic");
+            setLinkText(hypPrivacy, "Settings_Privacy");
+            setLinkText(hypInfo, "Settings_Info");
+            setLinkText(hypCollected, "Settings_Collected");
+            btnCancel.Content = HCSettings.getResourceTranslation("COMMON_Cancel");
+            btnNext.Content = HCSettings.getResourceTranslation("COMMON_Apply");
+
             rbCEIYes.Content = HCSettings.getResourceTranslation("COMMON_Yes");
             rbCEINo.Content = HCSettings.getResourceTranslation("COMMON_No");
 
@@ -124,6 +132,12 @@ namespace HPNetworkCheck
 
             rbWSQYes.Content = HCSettings.getResourceTranslation("COMMON_Yes");
             rbWSQNo.Content = HCSettings.getResourceTranslation("COMMON_No");
+        }
+
+        private void setLinkText(Hyperlink link, string strKey)
+        {
+            link.Inlines.Clear();
+            link.Inlines.Add(HCSettings.getResourceTranslation(strKey));
         }
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)

@@ -33,7 +33,8 @@ namespace HPNetworkCheck
 
         private void Page_Loaded(object sender, RoutedEventArgs e)
         {
-
+            Welcome_Title.Content = HCSettings.getResourceTranslation("Welcome_Title");
+            chkShowAgain.Content = HCSettings.getResourceTranslation("Welcome_ShowAgain");
         }
 
     }
