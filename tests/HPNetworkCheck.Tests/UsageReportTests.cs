@@ -11,11 +11,16 @@ namespace HPNetworkCheck.Tests
     {
         static readonly string reports = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "IXVEVO", "SupportFramework", "reports");
 
+        static string[] reportFiles()
+        {
+            return Directory.Exists(reports) ? Directory.GetFiles(reports) : new string[0];
+        }
+
         static string[] sendAtExit(int consent, out string result)
         {
             Reporting reporting = new Reporting();
             int previous = reporting.getCIP();
-            string[] before = Directory.Exists(reports) ? Directory.GetFiles(reports) : new string[0];
+            string[] before = reportFiles();
             try
             {
                 reporting.setCIP(consent);
@@ -27,7 +32,7 @@ namespace HPNetworkCheck.Tests
             {
                 reporting.setCIP(previous);
             }
-            return (Directory.Exists(reports) ? Directory.GetFiles(reports) : new string[0]).Except(before).ToArray();
+            return reportFiles().Except(before).ToArray();
         }
 
         [Fact]
