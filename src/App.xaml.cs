@@ -41,33 +41,33 @@ namespace HPNetworkCheck
 
                 // Create Custom Window
 
-                HPSACustomWindow window1 = new HPSACustomWindow();
+                HPSACustomWindow mainWindow = new HPSACustomWindow();
 
-                Application.Current.Properties["mainWindow"] = window1;
+                Application.Current.Properties["mainWindow"] = mainWindow;
 
                 // Setup IXVEVO Custom window properties
-                window1.applicationTitle = HCSettings.getResourceTranslation("Application_Title");
+                mainWindow.applicationTitle = HCSettings.getResourceTranslation("Application_Title");
 
                 // Setup callbacks for buttons
-                window1.settingsButton.Click += new RoutedEventHandler(settingsButton_Click);
-                window1.refreshButton.Click += new RoutedEventHandler(refreshButton_Click);
-                window1.feedbackButton.Click += new RoutedEventHandler(btnFeedback_Click);
-                window1.AboutText1 = HCSettings.getResourceTranslation("AboutMessage1");
-                window1.AboutText2 = HCSettings.getResourceTranslation("AboutMessage2");
-                window1.Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                window1.helpButton.Click += new RoutedEventHandler(helpButton_Click);
-                window1.HelpMenu.Visibility = Visibility.Collapsed;
+                mainWindow.settingsButton.Click += new RoutedEventHandler(settingsButton_Click);
+                mainWindow.refreshButton.Click += new RoutedEventHandler(refreshButton_Click);
+                mainWindow.feedbackButton.Click += new RoutedEventHandler(btnFeedback_Click);
+                mainWindow.AboutText1 = HCSettings.getResourceTranslation("AboutMessage1");
+                mainWindow.AboutText2 = HCSettings.getResourceTranslation("AboutMessage2");
+                mainWindow.Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                mainWindow.helpButton.Click += new RoutedEventHandler(helpButton_Click);
+                mainWindow.HelpMenu.Visibility = Visibility.Collapsed;
 
-                window1.Show();
+                mainWindow.Show();
 
                 // Display User Welcome Screen (first time)
                 if (Boolean.Parse((string)System.Windows.Forms.Application.UserAppDataRegistry.GetValue("showWelcome", "True")))
                 {
-                    window1.windowFrame.Navigate(new welcome());
+                    mainWindow.windowFrame.Navigate(new welcome());
                 }
                 else
                 {
-                    window1.windowFrame.Navigate(new TestRunning());
+                    mainWindow.windowFrame.Navigate(new TestRunning());
                 }
 
                 this.Exit += new ExitEventHandler(App_Exit);
@@ -137,15 +137,15 @@ namespace HPNetworkCheck
         void settingsButton_Click(object sender, RoutedEventArgs e)
         {
             HCSettings.addTracking(4);
-            HPSACustomWindow window1 = (HPSACustomWindow)Application.Current.Properties["mainWindow"];
-            window1.windowFrame.Navigate(new Settings());
+            HPSACustomWindow mainWindow = (HPSACustomWindow)Application.Current.Properties["mainWindow"];
+            mainWindow.windowFrame.Navigate(new Settings());
         }
 
         void refreshButton_Click(object sender, RoutedEventArgs e)
         {
             HCSettings.addTracking(3);
-            HPSACustomWindow window1 = (HPSACustomWindow)Application.Current.Properties["mainWindow"];
-            window1.windowFrame.Navigate(new TestRunning());
+            HPSACustomWindow mainWindow = (HPSACustomWindow)Application.Current.Properties["mainWindow"];
+            mainWindow.windowFrame.Navigate(new TestRunning());
         }
     }
 }
