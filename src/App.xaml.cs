@@ -82,9 +82,8 @@ namespace HPNetworkCheck
         private void helpButton_Click(object sender, RoutedEventArgs e)
         {
             HCSettings.addTracking(2);
-            string sAppTitle = HCSettings.getResourceTranslation("Application_Title");
 
-            AboutWindow about = new AboutWindow(sAppTitle,
+            AboutWindow about = new AboutWindow(HCSettings.getResourceTranslation("Application_Title"),
                 HCSettings.getResourceTranslation("AboutMessage1"),
                 HCSettings.getResourceTranslation("AboutMessage2"),
                 Assembly.GetExecutingAssembly().GetName().Version.ToString()

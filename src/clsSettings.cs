@@ -103,9 +103,7 @@ namespace HPNetworkCheck
 
             for (int c = 0; c < args.Length; c++)
             {
-                string s = args[c];
-
-                if (s.ToLower().Equals("/p"))
+                if (args[c].ToLower().Equals("/p"))
                 {
                     if (args.Length > c + 1)
                     {
