@@ -59,7 +59,7 @@ namespace HPNetworkCheck
             networkCheck.runScan();
         }
 
-        private delegate void UpdateProgressText(String i);
+        private delegate void UpdateProgressText(String line);
 
         private void displayProgress(String line)
         {
