@@ -26,7 +26,7 @@ namespace HPNetworkCheck
         private void btnTest_Click(object sender, RoutedEventArgs e)
         {
 
-            System.Windows.Forms.Application.UserAppDataRegistry.SetValue("showWelcome",  !chkShowAgain.IsChecked);
+            System.Windows.Forms.Application.UserAppDataRegistry.SetValue("showWelcome",  !chkDoNotShowAgain.IsChecked);
 
             NavigationService.Navigate(new TestRunning());
         }
@@ -34,7 +34,7 @@ namespace HPNetworkCheck
         private void Page_Loaded(object sender, RoutedEventArgs e)
         {
             Welcome_Title.Content = HCSettings.getResourceTranslation("Welcome_Title");
-            chkShowAgain.Content = HCSettings.getResourceTranslation("Welcome_ShowAgain");
+            chkDoNotShowAgain.Content = HCSettings.getResourceTranslation("Welcome_ShowAgain");
         }
 
     }
