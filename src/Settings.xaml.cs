@@ -65,7 +65,7 @@ namespace HPNetworkCheck
         {
             if (!bIsLoading)
             {
-                btnNext.IsEnabled = true;
+                btnApply.IsEnabled = true;
             }
         }
 
@@ -113,7 +113,7 @@ namespace HPNetworkCheck
             setLinkText(hypInfo, "Settings_Info");
             setLinkText(hypCollected, "Settings_Collected");
             btnCancel.Content = HCSettings.getResourceTranslation("COMMON_Cancel");
-            btnNext.Content = HCSettings.getResourceTranslation("COMMON_Apply");
+            btnApply.Content = HCSettings.getResourceTranslation("COMMON_Apply");
 
             rbCEIYes.Content = HCSettings.getResourceTranslation("COMMON_Yes");
             rbCEINo.Content = HCSettings.getResourceTranslation("COMMON_No");
@@ -147,7 +147,7 @@ namespace HPNetworkCheck
 
         }
 
-        private void btnSave_Click(object sender, RoutedEventArgs e)
+        private void btnApply_Click(object sender, RoutedEventArgs e)
         {
             saveSettings();
         }
@@ -165,7 +165,7 @@ namespace HPNetworkCheck
 
             System.Windows.Forms.Application.UserAppDataRegistry.SetValue("showWelcome", rbWSQYes.IsChecked.ToString());
 
-            btnNext.IsEnabled = false;
+            btnApply.IsEnabled = false;
         }
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
